@@ -97,6 +97,15 @@ namespace ROC800_Error_Log_Tool.NET
             base.Dispose( disposing );
         }
 
+        /// <summary>
+        /// The main entry point for the application.
+        /// </summary>
+        [STAThread]
+        static void Main()
+        {
+            Application.Run(new frmMain());
+        }
+
         private void frmMain_exit(object sender, EventArgs e)
         {
             if (m_connectionType == SERIAL)
