@@ -117,6 +117,7 @@ namespace ROC800_Error_Log_Tool.NET
 				{
 					//bad or had an error connecting.
 					MessageBox.Show(e.ToString());
+					returnStatus=ConnectStatus.FAIL;
 				}				
 			}
 			catch(FormatException)

@@ -77,7 +77,6 @@ namespace ROC800_Error_Log_Tool.NET
             InitializeComponent();
             this.radioButtonSerial.CheckedChanged += new EventHandler(ConnectionTypeEventHandler);
             this.radioButtonEthernet.CheckedChanged += new EventHandler(ConnectionTypeEventHandler);
-            this.btnGetPid.Click += new EventHandler(btnGetPid_Click);
             eth = new ethernet();
             ss = new SerialStream(FileAccess.ReadWrite);
         }
@@ -109,7 +108,11 @@ namespace ROC800_Error_Log_Tool.NET
         private void frmMain_exit(object sender, EventArgs e)
         {
             if (m_connectionType == SERIAL)
+            {
+                if (responseReaderThread != null)
+                    responseReaderThread.Abort();
                 ss.Close();
+            }
             else
                 eth.close();
 
@@ -657,6 +660,14 @@ namespace ROC800_Error_Log_Tool.NET
         /// </summary>
         private void buttonClearFatal_Click(object sender, EventArgs e)
         {
+            clearLog(1);
+        }
+
+        /// <summary>
+        /// Modbus clear of a log
+        /// </summary>
+        private void clearLog(int logType)
+        {
             // Modbus setting fatal "clear" message
             byte[] outByteArray = new byte[24];
             byte[] outBuffer = new byte[10];
@@ -683,7 +694,10 @@ namespace ROC800_Error_Log_Tool.NET
             outByteArray[11] = 1;
             outByteArray[12] = 1;
 
-            readLength = 0x000101D8;
+            if (logType == 0)
+                readLength = 0x000101D6;
+            else
+                readLength = 0x000101D8;
             outBuffer = BitConverter.GetBytes(readLength);
             for (i = 0; i <= outBuffer.Length - 1; i++)
             {
@@ -1159,7 +1173,7 @@ namespace ROC800_Error_Log_Tool.NET
         /// </summary>
         private void buttonClearNonFatal_Click(object sender, EventArgs e)
         {
-
+            clearLog(0);
 
         }
 
@@ -1641,6 +1655,7 @@ namespace ROC800_Error_Log_Tool.NET
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "frmMain";
             this.Load += new System.EventHandler(this.frmMain_Load);
+            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.frmMain_exit);
             this.groupBoxConnectionType.ResumeLayout(false);
             this.groupBoxConnectionType.PerformLayout();
             this.groupBoxDeviceInformation.ResumeLayout(false);
