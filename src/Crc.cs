@@ -1,5 +1,3 @@
-using System;
-
 namespace ROC800_Error_Log_Tool.NET
 {
 	/// <summary>

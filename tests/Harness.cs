@@ -8,7 +8,6 @@ using System.Net.Sockets;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
-using ROC800_Error_Log_Tool.NET;
 
 namespace ROC800_Error_Log_Tool.NET.Tests
 {
