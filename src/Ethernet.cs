@@ -53,12 +53,16 @@ namespace ROC800_Error_Log_Tool.NET
 		/// retrieved by using the getInbuffer and getNumBytes methods.
 		/// </summary>
 		/// <returns>
-		/// Returns a boolean value indicating whether or not incoming data has been parsed.
+		/// Returns a boolean value indicating whether or not incoming data has been parsed.  It is also
+		/// true when the link is down, and then getInbuffer holds an error response (byte 4 is 0xFF).
 		/// </returns>
 		public bool IsDataReady()
 		{
 			Application.DoEvents();
-			return(dataRecv);
+			bool linkDown=!dataRecv && !t.IsAlive;
+			if(linkDown)
+				inBuffer[4]=0xFF;
+			return(dataRecv || linkDown);
 		}
 
 		
@@ -147,6 +151,8 @@ namespace ROC800_Error_Log_Tool.NET
 				try
 				{
 					Recv=ReceiveFull(tRecv);
+					if(Recv == 0)
+						break;//the device closed the connection
 					if(Recv >= 6)
 					{
 						int packetBodyByte=(tRecv[5])+2;
@@ -168,7 +174,8 @@ namespace ROC800_Error_Log_Tool.NET
 				}
 				catch(SocketException)
 				{
-				    //catch the exception thrown by the close method when trying to kill the thread.
+				    //the link dropped, or the close method closed the socket: stop receiving.
+				    break;
 				}
 				catch(Exception e)
 				{
