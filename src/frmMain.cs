@@ -133,7 +133,8 @@ namespace ROC800_Error_Log_Tool.NET
             foreach (string spname in System.IO.Ports.SerialPort.GetPortNames())
                 this.comboBoxCommPort.Items.Add(spname);
             this.comboBoxCommPort.Sorted = true;
-            this.comboBoxCommPort.SelectedIndex = 0;
+            if (this.comboBoxCommPort.Items.Count > 0)
+                this.comboBoxCommPort.SelectedIndex = 0;
         }
 
         /// <summary>
@@ -350,8 +351,13 @@ namespace ROC800_Error_Log_Tool.NET
                     buttonReadFatal.Enabled = true;
                     groupBoxConnectionType.Enabled = false;
                     groupBoxDeviceInformation.Enabled = false;
+                    richTextBoxLog.AppendText(dt + " - Serial Connection Successful" + Environment.NewLine);
                 }
-                richTextBoxLog.AppendText(dt + " - Serial Connection Successful" + Environment.NewLine);
+                else
+                {
+                    buttonConnect.Enabled = true;
+                    richTextBoxLog.AppendText(dt + " - Serial Connection Failed" + Environment.NewLine);
+                }
             }
             else
             {
@@ -477,6 +483,7 @@ namespace ROC800_Error_Log_Tool.NET
                             dt = DateTime.Now;
                             richTextBoxLog.AppendText(dt + " - Read Log Failed" + Environment.NewLine);
                         }
+                        break;
                     }
                     else
                     {
@@ -582,18 +589,18 @@ namespace ROC800_Error_Log_Tool.NET
             {
                 for (;;)
                 {
-                    bytesRead = br.Read(inArray, 0, inArray.Length);
-                    if (bytesRead < 6)
-                        continue;
+                    bytesRead = 0;
+                    while (bytesRead < inArray.Length)
+                        bytesRead += br.Read(inArray, bytesRead, inArray.Length - bytesRead);
 
                     inArray.CopyTo(this.inBuffer, 0);
                     int responseSize = inBuffer[5] + 2;
                     temp = bytesRead - 6;
                     while (temp < responseSize)
                     {
-                        inArray = new byte[responseSize - temp];
-                        bytesRead = br.Read(inArray, 0, (responseSize - temp));
-                        inArray.CopyTo(this.inBuffer, temp + 6);
+                        byte[] body = new byte[responseSize - temp];
+                        bytesRead = br.Read(body, 0, (responseSize - temp));
+                        body.CopyTo(this.inBuffer, temp + 6);
                         temp += bytesRead;
                     }
                     m_dataRecv = true;
