@@ -62,6 +62,90 @@ namespace ROC800_Error_Log_Tool.NET.Tests
     }
 
     /// <summary>
+    /// A device of the test's own on a free port of 127.0.0.1, with a serial line for it at Tty
+    /// (socat) when one is asked for. It reads each request and sends the pieces of the reply that
+    /// the script gives, 300 ms apart; for null it closes the connection, for no pieces it resets it.
+    /// </summary>
+    public sealed class Device : IDisposable
+    {
+        public readonly int Port;
+        public readonly string Tty;
+        public int Requests;
+        private readonly TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+        private readonly Process socat;
+
+        public Device(Func<byte[], byte[][]> script, string tty = null)
+        {
+            listener.Start();
+            Port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            new Thread(() => Serve(script)) { IsBackground = true }.Start();
+            if (tty == null)
+                return;
+            Tty = tty;
+            socat = Process.Start("socat", "pty,raw,echo=0,link=" + tty + " tcp:127.0.0.1:" + Port);
+            for (int i = 0; i < 50 && !File.Exists(tty); i++)
+                Thread.Sleep(100);
+        }
+
+        /// <summary>
+        /// A reply to the request: its addresses swapped, the opcode, the data and a CRC left at 0.
+        /// </summary>
+        public static byte[] Reply(byte[] request, byte opcode, params byte[] data)
+        {
+            return new byte[] { request[2], request[3], request[0], request[1], opcode, (byte)data.Length }
+                .Concat(data).Concat(new byte[2]).ToArray();
+        }
+
+        private void Serve(Func<byte[], byte[][]> script)
+        {
+            try
+            {
+                for (;;)
+                    using (Socket s = listener.AcceptSocket())
+                        for (;;)
+                        {
+                            byte[] head = Receive(s, 6);
+                            byte[] request = head.Concat(Receive(s, head[5] + 2)).ToArray();
+                            Requests++;
+                            byte[][] pieces = script(request);
+                            if (pieces == null)
+                                break;
+                            if (pieces.Length == 0)
+                            {
+                                s.LingerState = new LingerOption(true, 0);
+                                break;
+                            }
+                            for (int i = 0; i < pieces.Length; i++)
+                            {
+                                Thread.Sleep(i == 0 ? 0 : 300);
+                                s.Send(pieces[i]);
+                            }
+                        }
+            }
+            catch (SocketException) { } // stopped
+        }
+
+        private static byte[] Receive(Socket s, int count)
+        {
+            byte[] buffer = new byte[count];
+            for (int got = 0, n; got < count; got += n)
+                if ((n = s.Receive(buffer, got, count - got, SocketFlags.None)) == 0)
+                    throw new SocketException();
+            return buffer;
+        }
+
+        public void Dispose()
+        {
+            listener.Stop();
+            if (socat == null)
+                return;
+            socat.Kill();
+            socat.WaitForExit();
+            File.Delete(Tty);
+        }
+    }
+
+    /// <summary>
     /// frmMain as the program starts it, driven through its controls' events. A timer answers the
     /// modal forms that open (dialogs, message boxes) as a user would, and notes their captions.
     /// </summary>
@@ -94,8 +178,11 @@ namespace ROC800_Error_Log_Tool.NET.Tests
         {
             var queue = new Queue<Action<Form>>(answers);
             var timer = new System.Windows.Forms.Timer { Interval = 100 };
+            DateTime deadline = DateTime.Now.AddSeconds(30);
             timer.Tick += (s, e) =>
             {
+                if (DateTime.Now > deadline)
+                    throw new TimeoutException("still running after 30 s");
                 foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
                 {
                     if (f == Form || !f.Visible)

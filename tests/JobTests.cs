@@ -53,6 +53,52 @@ namespace ROC800_Error_Log_Tool.NET.Tests
         }
 
         [Fact]
+        public void AReadThatTheDeviceFailsEndsWithReadLogFailed()
+        {
+            var failures = new Func<byte[], byte[][]>[]
+            {
+                request => new[] { Device.Reply(request, 0xFF, 1, 21) }, // an error response
+                request => null, // the device closes the connection
+                request => new byte[0][], // the connection is reset
+            };
+            foreach (var failure in failures)
+                using (var device = new Device(failure))
+                using (var app = new App())
+                {
+                    app.ConnectEthernet(device.Port);
+                    string file = Path.Combine(Path.GetTempPath(), "roc800-" + Guid.NewGuid().ToString("N") + ".log");
+                    app.Click("buttonReadFatal", App.Choose(file));
+                    File.Delete(file);
+                    Assert.Contains("Read Log Failed", app.Log);
+                    Assert.Equal(1, device.Requests);
+                }
+        }
+
+        [Fact]
+        public void SerialRepliesInPiecesAndShortRepliesKeepTheirFraming()
+        {
+            Func<byte[], byte[][]> script = request =>
+            {
+                if (request[13] == 0xE6) // Set Error Level: a short error response
+                    return new[] { Device.Reply(request, 0xFF, 1, 21) };
+                byte[] reply = Device.Reply(request, 101, 0, 0, 1, 0, 0x10, 0, 0, 0, 7);
+                return new[] { reply.Take(3).ToArray(), reply.Skip(3).ToArray() }; // level 7, its header in two
+            };
+            using (var device = new Device(script, "/dev/ttyS8"))
+            using (var app = new App())
+            {
+                app.Get<ComboBox>("comboBoxCommPort").SelectedItem = device.Tty;
+                app.Click("buttonConnect");
+                app.Click("btnGetErrLevel");
+                Assert.Contains("Error Level:  7", app.Log);
+                app.Click("buttonSetErrorLevel", App.Enter("5"));
+                Assert.Contains("Set Error Level Failed", app.Log);
+                app.Click("btnGetErrLevel");
+                Assert.Equal(2, app.Log.Split('\n').Count(line => line.EndsWith("Error Level:  7")));
+            }
+        }
+
+        [Fact]
         public void ClearFatalAndClearNonfatalEmptyTheirLogsOnTheDevice()
         {
             using (var roc = new Roc800(Fatal, Nonfatal))
@@ -115,8 +161,14 @@ namespace ROC800_Error_Log_Tool.NET.Tests
         [Fact]
         public void ConnectChecksItsFieldsAndAFailedConnectLeavesConnectEnabled()
         {
+            Process.Start("ln", "-sf /nonexistent /dev/ttyS6").WaitForExit(); // a port that won't open
             using (var app = new App())
             {
+                File.Delete("/dev/ttyS6");
+                app.Get<ComboBox>("comboBoxCommPort").SelectedItem = "/dev/ttyS6";
+                app.Click("buttonConnect");
+                Assert.Contains("Serial Connection Failed", app.Log);
+                Assert.True(app.Get<Button>("buttonConnect").Enabled);
                 app.ConnectEthernet(1); // nothing listens on 127.0.0.1:1
                 Assert.DoesNotContain("Successful", app.Log);
                 Assert.True(app.Get<Button>("buttonConnect").Enabled);
