@@ -122,7 +122,7 @@ namespace ROC800_Error_Log_Tool.NET.Tests
                             }
                         }
             }
-            catch (SocketException) { } // stopped
+            catch (SocketException) { } // stopped, or the program closed the connection
         }
 
         private static byte[] Receive(Socket s, int count)
