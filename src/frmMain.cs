@@ -252,7 +252,7 @@ namespace ROC800_Error_Log_Tool.NET
                     if (responseReaderThread != null)
                         responseReaderThread.Abort();
                 }
-                catch (ThreadAbortException tae) { } // responseReaderThread Abort exception
+                catch (ThreadAbortException) { } // responseReaderThread Abort exception
                 ss.Close();
             }
             else
@@ -606,7 +606,7 @@ namespace ROC800_Error_Log_Tool.NET
                     m_dataRecv = true;
                 }
             }
-            catch (ThreadAbortException tae) { } // Serial thread Abort exception.
+            catch (ThreadAbortException) { } // Serial thread Abort exception.
             catch (Exception ex) { MessageBox.Show(ex.ToString()); }
         }
 
@@ -1043,7 +1043,7 @@ namespace ROC800_Error_Log_Tool.NET
                     if (responseReaderThread != null)
                         responseReaderThread.Abort();
                 }
-                catch (ThreadAbortException tae) { } // responseReaderThread Abort exception
+                catch (ThreadAbortException) { } // responseReaderThread Abort exception
                 ss.Close();
                 richTextBoxLog.AppendText(dt + " - Serial Disconnect Successful" + Environment.NewLine);
             }
@@ -1079,7 +1079,7 @@ namespace ROC800_Error_Log_Tool.NET
                 }
 
             }
-            catch (System.FormatException exFormat)
+            catch (System.FormatException)
             {
                 MessageBox.Show("Invalid entry" + Environment.NewLine + Environment.NewLine + "Value must be between 0 and 255", "Invalid Address", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 textBoxAddress.Text = "240";
@@ -1110,7 +1110,7 @@ namespace ROC800_Error_Log_Tool.NET
                 }
 
             }
-            catch (System.FormatException exFormat)
+            catch (System.FormatException)
             {
                 MessageBox.Show("Invalid entry" + Environment.NewLine + Environment.NewLine + "Value must be between 0 and 255", "Invalid Group", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 textBoxGroup.Text = "240";
@@ -1160,7 +1160,7 @@ namespace ROC800_Error_Log_Tool.NET
                 }
 
             }
-            catch (System.FormatException exFormat)
+            catch (System.FormatException)
             {
                 MessageBox.Show("Invalid entry" + Environment.NewLine + Environment.NewLine + "Value must be between 1025 and 65535", "Invalid IP Port", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 textBoxIPPort.Text = "4000";
