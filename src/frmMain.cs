@@ -843,7 +843,6 @@ namespace ROC800_Error_Log_Tool.NET
                 UInt32 rLength = BitConverter.ToUInt32(inArray, 11);
                 rLength = SwapUInt32(rLength);
 
-                DateTime dt = DateTime.Now;
                 richTextBoxLog.AppendText("Set Status:  " + rLength.ToString() + Environment.NewLine);
             }
             Cursor.Current = Cursors.Default;
@@ -909,7 +908,6 @@ namespace ROC800_Error_Log_Tool.NET
 
             if (inArray[4] == 0xFF)
             {
-                DateTime dt = DateTime.Now;
                 richTextBoxLog.AppendText("Get Error Level Failed" + Environment.NewLine);
             }
             else
