@@ -288,10 +288,10 @@ namespace ROC800_Error_Log_Tool.NET
             }
             if (sFilePath != "")
             {
-                Process flMessage = new Process();
-                flMessage.StartInfo.FileName = "notepad.exe";
-                flMessage.StartInfo.Arguments = sFilePath;
-                flMessage.Start();
+                Process notepad = new Process();
+                notepad.StartInfo.FileName = "notepad.exe";
+                notepad.StartInfo.Arguments = sFilePath;
+                notepad.Start();
                 DateTime dt = DateTime.Now;
                 richTextBoxLog.AppendText(dt + " - Successful View" + Environment.NewLine);
             }
@@ -447,9 +447,9 @@ namespace ROC800_Error_Log_Tool.NET
                 outByteArray[21] = 0x00;
                 byte status;
                 UInt32 rSAddress, rLength;
-                byte j = 0;
+                byte lastBlock = 0;
                 Cursor.Current = Cursors.WaitCursor;
-                while (j == 0)
+                while (lastBlock == 0)
                 {
                     if (m_connectionType == SERIAL)
                         send(outByteArray);
@@ -492,7 +492,7 @@ namespace ROC800_Error_Log_Tool.NET
                         rSAddress = SwapUInt32(rSAddress);
                         rLength = BitConverter.ToUInt32(inArray, 11);
                         rLength = SwapUInt32(rLength);
-                        j = inArray[15];
+                        lastBlock = inArray[15];
                         ushort rDataLength = BitConverter.ToUInt16(inArray, 17);
                         rDataLength = SwapUInt16(rDataLength);
                         stream.Write(inArray, 19, rDataLength);
@@ -583,7 +583,7 @@ namespace ROC800_Error_Log_Tool.NET
         {
             BinaryReader br = new BinaryReader(ss);
             int bytesRead;
-            int temp = 0;
+            int bodyBytesRead = 0;
             byte[] inArray = new byte[6];
             try
             {
@@ -595,13 +595,13 @@ namespace ROC800_Error_Log_Tool.NET
 
                     inArray.CopyTo(this.inBuffer, 0);
                     int responseSize = inBuffer[5] + 2;
-                    temp = bytesRead - 6;
-                    while (temp < responseSize)
+                    bodyBytesRead = bytesRead - 6;
+                    while (bodyBytesRead < responseSize)
                     {
-                        byte[] body = new byte[responseSize - temp];
-                        bytesRead = br.Read(body, 0, (responseSize - temp));
-                        body.CopyTo(this.inBuffer, temp + 6);
-                        temp += bytesRead;
+                        byte[] body = new byte[responseSize - bodyBytesRead];
+                        bytesRead = br.Read(body, 0, (responseSize - bodyBytesRead));
+                        body.CopyTo(this.inBuffer, bodyBytesRead + 6);
+                        bodyBytesRead += bytesRead;
                     }
                     m_dataRecv = true;
                 }
