@@ -214,9 +214,9 @@ namespace ROC800_Error_Log_Tool.NET
 		public void send(byte[] bArray)
 		{
 			//calculate CRC
-			long tmp=crc.CalculateCRC(bArray);
-			bArray[bArray.Length-2]=System.Convert.ToByte(tmp % 256);//low byte
-			bArray[bArray.Length-1]=System.Convert.ToByte(tmp / 256);//high byte
+			long sendCRC16=crc.CalculateCRC(bArray);
+			bArray[bArray.Length-2]=System.Convert.ToByte(sendCRC16 % 256);//low byte
+			bArray[bArray.Length-1]=System.Convert.ToByte(sendCRC16 / 256);//high byte
 			s.Send(bArray);
 		}
 
