@@ -675,7 +675,7 @@ namespace ROC800_Error_Log_Tool.NET
         /// </summary>
         private void clearLog(int logType)
         {
-            // Modbus setting fatal "clear" message
+            // Modbus setting a log's "clear" message
             byte[] outByteArray = new byte[24];
             byte[] outBuffer = new byte[10];
             byte[] inArray = new byte[256];
