@@ -8,7 +8,7 @@ using Xunit;
 
 namespace ROC800_Error_Log_Tool.NET.Tests
 {
-    public class JobTests
+    public class ErrorLogToolTests
     {
         // A few KB, so that a read takes many replies.
         private static readonly string Fatal = string.Concat(Enumerable.Range(0, 60).Select(i => "FATAL " + i + ": task " + (i * 7 % 13) + " stopped\r\n"));
